@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class AddObjectToPlayerOnDestroy : MonoBehaviour {
+
+public GameObject objectToAdd;
+
+/// <summary>
+/// Spawns objectToAdd at the Player1-tagged object and parents it there, so it follows that player.
+/// </summary>
+private void OnDestroy() {
+   GameObject flower = Instantiate(objectToAdd,
+    GameObject.FindGameObjectWithTag("Player1").transform.position,
+    objectToAdd.transform.rotation) as GameObject;
+   // Parenting after Instantiate keeps the world position just set, placing the new object on top
+   // of Player1.
+   flower.transform.parent = GameObject.FindGameObjectWithTag("Player1").transform;
+  }
+	
+}

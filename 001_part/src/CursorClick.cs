@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// No members; any behaviour must be added here.
+/// </summary>
+public class CursorClick : MonoBehaviour {
+}

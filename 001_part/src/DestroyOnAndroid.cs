@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class DestroyOnAndroid : MonoBehaviour {
+		
+	// Use this for initialization
+	void Start () {
+		Destroy(gameObject);		
+	}
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class DestroyOnDesktop : MonoBehaviour {
+		
+	// Use this for initialization
+	void Start () {
+		
+	}
+}

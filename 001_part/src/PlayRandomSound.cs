@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class PlayRandomSound : MonoBehaviour
+{
+	void Start ()
+	{
+	}
+
+	void Update ()
+	{
+	}
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class PlaySoundOnClicked : MonoBehaviour
+{
+	private void Clicked()
+	{
+		// Needs an AudioSource on this object; plays its assigned clip.
+		this.audio.Play();
+	}
+}

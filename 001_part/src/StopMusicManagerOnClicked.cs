@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class StopMusicManagerOnClicked : MonoBehaviour 
+{
+	void Clicked()
+	{
+		MusicManagerSingleton.Instance.audio.Stop();
+	}
+}

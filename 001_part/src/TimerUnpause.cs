@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class TimerUnpause : MonoBehaviour 
+{
+	void Start() 
+	{
+		TimeManager.UnpauseTimer();		
+		
+	}
+}
