@@ -134,8 +134,10 @@ public class ExitGameOnCollideWithDelay : MonoBehaviour {
     }
 	
 	void NextLevel(){
+		LevelManager.LoadNextLevel();
 	}
 	
 	void LoadLevel(){
+		Application.LoadLevel(level);
 	}
 }

@@ -32,7 +32,7 @@ public class LoadLevelByIndexOnClicked : MonoBehaviour {
 	}
 
 	void Clicked () {
-		
+		LevelManager.LoadLevelAtIndex(index);
 	}
 
 	void OnDestroy(){

@@ -60,6 +60,8 @@ public class NetworkedMoveToMouseOrTouch : MonoBehaviour
 			}
 		}
 		
+		transform.position = Vector3.Lerp(transform.position, targetPosition, mouseSpeed);
+
 		// Touching or crossing ±bounds restores last frame's position, so the object stays
 		// strictly inside.
 		if(transform.position.x >= bounds.x || transform.position.x <= -bounds.x ||

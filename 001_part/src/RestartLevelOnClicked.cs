@@ -19,7 +19,7 @@ public class RestartLevelOnClicked : MonoBehaviour
 		
 		levelQuitScore -= levelStartScore;
 		
-		ScoreManager.SubPoints(levelStartScore);
+		ScoreManager.SubPoints(levelQuitScore);
 		
 	   // Reloading runs Start again, so the baseline is read again.
 	   Application.LoadLevel(Application.loadedLevelName); 
