@@ -381,7 +381,7 @@ namespace UnityEngine
 			t.localPos = source.transform.localPos; t.localRot = source.transform.localRot; t.localScl = source.transform.localScl;
 			foreach (Component c in source.components.Where(c => !(c is Transform) && !c.destroyed))
 			{
-				Component cc = (Component)Activator.CreateInstance(c.GetType(), true);
+				Component cc = Create(c.GetType());
 				copy.Attach(cc);
 				map[c] = cc;
 			}
@@ -389,12 +389,30 @@ namespace UnityEngine
 			return copy;
 		}
 
+		/// <summary>A new component; as Unity's serialiser does, a script's null strings, arrays and lists start empty.</summary>
+		internal static Component Create(Type type)
+		{
+			Component c = (Component)Activator.CreateInstance(type, true);
+			if (c is MonoBehaviour)
+				foreach (FieldInfo f in Serialized(type).Where(f => f.GetValue(c) == null))
+				{
+					if (f.FieldType == typeof(string)) f.SetValue(c, "");
+					else if (f.FieldType.IsArray) f.SetValue(c, Array.CreateInstance(f.FieldType.GetElementType(), 0));
+					else if (f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(c, Activator.CreateInstance(f.FieldType));
+				}
+			return c;
+		}
+
+		static IEnumerable<FieldInfo> Serialized(Type type)
+		{
+			for (Type t = type; t != typeof(Component); t = t.BaseType)
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+					if ((f.IsPublic && !f.IsNotSerialized) || f.IsDefined(typeof(SerializeField), false)) yield return f;
+		}
+
 		static void CopyFields(Component from, Component to, Dictionary<Object, Object> map)
 		{
-			for (Type t = from.GetType(); t != typeof(Component); t = t.BaseType)
-				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-					if ((f.IsPublic && !f.IsNotSerialized) || f.IsDefined(typeof(SerializeField), false))
-						f.SetValue(to, Map(f.GetValue(from), map));
+			foreach (FieldInfo f in Serialized(from.GetType())) f.SetValue(to, Map(f.GetValue(from), map));
 		}
 
 		static object Map(object value, Dictionary<Object, Object> map)

@@ -85,7 +85,7 @@ namespace UnityEngine
 		{
 			foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true))
 				if (!r.m_Type0.IsAbstract && GetComponent(r.m_Type0) == null) AddComponent(r.m_Type0);
-			Component c = (Component)Activator.CreateInstance(type, true);
+			Component c = Cloner.Create(type);
 			components_Add(c);
 			Engine.Refresh(this);
 			return c;

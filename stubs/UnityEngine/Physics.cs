@@ -26,9 +26,10 @@ namespace UnityEngine
 		public void AddRelativeForce(Vector3 force, ForceMode mode = ForceMode.Force) { AddForce(transform.rotation * force, mode); }
 		public void AddExplosionForce(float explosionForce, Vector3 explosionPosition, float explosionRadius, float upwardsModifier)
 		{
-			Vector3 d = transform.position - (explosionPosition - Vector3.up * upwardsModifier);
-			float falloff = explosionRadius > 0 ? 1 - d.magnitude / explosionRadius : 1;
-			if (falloff > 0) AddForce(d.normalized * explosionForce * falloff);
+			float distance = (transform.position - explosionPosition).magnitude;
+			float falloff = explosionRadius > 0 ? 1 - distance / explosionRadius : 1;
+			Vector3 direction = (transform.position - (explosionPosition - Vector3.up * upwardsModifier)).normalized;
+			if (falloff > 0) AddForce(direction * explosionForce * falloff);
 		}
 	}
 
