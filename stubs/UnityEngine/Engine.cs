@@ -14,7 +14,7 @@ namespace UnityEngine
 		internal static List<Invocation> invokes = new List<Invocation>();
 		internal static List<Coroutine> coroutines = new List<Coroutine>();
 		internal static List<Object> destroyQueue = new List<Object>();
-		internal static bool deferring;
+		internal static bool deferring, inFrame;
 		static readonly List<string> sceneNames = new List<string>();
 		static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
 		internal static readonly Dictionary<string, Object> resources = new Dictionary<string, Object>();
@@ -53,6 +53,7 @@ namespace UnityEngine
 
 		public static void Frame(float dt = 1f / 60f)
 		{
+			inFrame = true;
 			Time.realtimeSinceStartup += dt;
 			Time.deltaTime = dt * Time.timeScale;
 			Time.time += Time.deltaTime;
@@ -86,6 +87,7 @@ namespace UnityEngine
 			if (pendingLevel != null) LoadPending();
 			Input.EndFrame();
 			Time.frameCount++;
+			inFrame = false;
 		}
 
 		public static void Run(float seconds, float dt = 1f / 60f)
@@ -291,7 +293,7 @@ namespace UnityEngine
 			catch (Exception e) { Messages.Report(owner, e); more = false; }
 			if (!more) { done = true; return; }
 			waiting = routine.Current;
-			yieldFrame = Time.frameCount;
+			yieldFrame = Engine.inFrame ? Time.frameCount : Time.frameCount - 1;
 			if (waiting is WaitForSeconds w) resumeTime = Time.time + w.seconds;
 		}
 	}
