@@ -73,9 +73,10 @@ public class BallAndLivesTests
 	{
 		BallScene(0, 50);
 		Engine.RegisterScene("Game_Over", () => { });
+		Engine.RegisterResource("Death", H.Prefab("Skull"));
 		H.Frames(240);
 		Assert.Equal(0.25f, Time.timeScale);
-		Assert.Equal("Death(Clone)", BallScript.Death.name);
+		Assert.Equal("Skull(Clone)", BallScript.Death.name);
 		Engine.Run(4.2f);
 		Assert.Equal("Game_Over", Application.loadedLevelName);
 	}

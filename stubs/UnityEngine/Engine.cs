@@ -102,7 +102,6 @@ namespace UnityEngine
 		public static void ReleaseMouse(int button) { Input.SetMouse(button, false); }
 		public static void MoveMouse(Vector3 position) { Input.mousePosition = position; }
 		public static void Touch(Vector2 position) { Input.BeginTouch(position); }
-		public static void EndTouches() { Input.EndTouches(); }
 		public static void Accelerate(Vector3 acceleration) { Input.acceleration = acceleration; }
 		public static void Orient(DeviceOrientation orientation) { Input.deviceOrientation = orientation; }
 		public static void SetPlatform(RuntimePlatform platform) { Application.platformValue = platform; }

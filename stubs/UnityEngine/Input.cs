@@ -16,7 +16,6 @@ namespace UnityEngine
 
 	public struct Touch
 	{
-		public int fingerId;
 		public Vector2 position;
 		public TouchPhase phase;
 	}
@@ -48,14 +47,12 @@ namespace UnityEngine
 			if (!pressed && mouseHeld[button]) mouseUp[button] = true;
 			mouseHeld[button] = pressed;
 		}
-		internal static void BeginTouch(Vector2 position) { touchList.Add(new Touch { fingerId = touchList.Count, position = position, phase = TouchPhase.Began }); }
-		internal static void EndTouches() { for (int i = 0; i < touchList.Count; i++) touchList[i] = new Touch { fingerId = i, position = touchList[i].position, phase = TouchPhase.Ended }; }
+		internal static void BeginTouch(Vector2 position) { touchList.Add(new Touch { position = position, phase = TouchPhase.Began }); }
 		internal static void EndFrame()
 		{
 			down.Clear(); up.Clear();
 			Array.Clear(mouseDown, 0, 3); Array.Clear(mouseUp, 0, 3);
-			touchList.RemoveAll(t => t.phase == TouchPhase.Ended);
-			for (int i = 0; i < touchList.Count; i++) touchList[i] = new Touch { fingerId = i, position = touchList[i].position, phase = TouchPhase.Stationary };
+			for (int i = 0; i < touchList.Count; i++) touchList[i] = new Touch { position = touchList[i].position, phase = TouchPhase.Stationary };
 		}
 
 		/// <summary>Unity's key names: "space", "escape", "p", "7".</summary>

@@ -44,7 +44,7 @@ namespace UnityEngine
 		{
 			get { for (Transform t = transform; t != null; t = t.parentT) { Rigidbody r = t.gameObject.rigidbody; if (r) return r; } return null; }
 		}
-		internal abstract bool Overlaps(Collider other, float extra = 0);
+		internal abstract bool Overlaps(Collider other);
 		internal abstract bool RayHit(Ray ray, float inflate, out float distance, out Vector3 normal);
 		internal abstract Vector3 ClosestPoint(Vector3 p);
 	}
@@ -61,10 +61,10 @@ namespace UnityEngine
 			Vector3 d = p - Center;
 			return d.magnitude <= WorldRadius ? p : Center + d.normalized * WorldRadius;
 		}
-		internal override bool Overlaps(Collider other, float extra = 0)
+		internal override bool Overlaps(Collider other)
 		{
-			if (other is SphereCollider s) return (s.Center - Center).magnitude < WorldRadius + s.WorldRadius + extra;
-			return (other.ClosestPoint(Center) - Center).magnitude < WorldRadius + extra;
+			if (other is SphereCollider s) return (s.Center - Center).magnitude < WorldRadius + s.WorldRadius;
+			return (other.ClosestPoint(Center) - Center).magnitude < WorldRadius;
 		}
 		internal override bool RayHit(Ray ray, float inflate, out float distance, out Vector3 normal)
 		{
@@ -86,14 +86,14 @@ namespace UnityEngine
 			Vector3 c = Center, h = Half;
 			return new Vector3(Mathf.Clamp(p.x, c.x - h.x, c.x + h.x), Mathf.Clamp(p.y, c.y - h.y, c.y + h.y), Mathf.Clamp(p.z, c.z - h.z, c.z + h.z));
 		}
-		internal override bool Overlaps(Collider other, float extra = 0)
+		internal override bool Overlaps(Collider other)
 		{
 			if (other is BoxCollider b)
 			{
 				Vector3 d = b.Center - Center, h = Half + b.Half;
-				return Math.Abs(d.x) < h.x + extra && Math.Abs(d.y) < h.y + extra && Math.Abs(d.z) < h.z + extra;
+				return Math.Abs(d.x) < h.x && Math.Abs(d.y) < h.y && Math.Abs(d.z) < h.z;
 			}
-			return other.Overlaps(this, extra);
+			return other.Overlaps(this);
 		}
 		internal override bool RayHit(Ray ray, float inflate, out float distance, out Vector3 normal)
 		{
@@ -128,7 +128,6 @@ namespace UnityEngine
 		public Rigidbody rigidbody { get { return collider.attachedRigidbody; } }
 		public GameObject gameObject { get { return collider.gameObject; } }
 		public Transform transform { get { return collider.transform; } }
-		public Vector3 relativeVelocity { get; internal set; }
 	}
 
 	public struct RaycastHit
@@ -185,10 +184,8 @@ namespace UnityEngine
 				b.gameObject.SendMessage("OnTrigger" + phase, a, SendMessageOptions.DontRequireReceiver);
 				return;
 			}
-			Vector3 va = a.attachedRigidbody ? a.attachedRigidbody.velocity : Vector3.zero;
-			Vector3 vb = b.attachedRigidbody ? b.attachedRigidbody.velocity : Vector3.zero;
-			a.gameObject.SendMessage("OnCollision" + phase, new Collision { collider = b, relativeVelocity = vb - va }, SendMessageOptions.DontRequireReceiver);
-			b.gameObject.SendMessage("OnCollision" + phase, new Collision { collider = a, relativeVelocity = va - vb }, SendMessageOptions.DontRequireReceiver);
+			a.gameObject.SendMessage("OnCollision" + phase, new Collision { collider = b }, SendMessageOptions.DontRequireReceiver);
+			b.gameObject.SendMessage("OnCollision" + phase, new Collision { collider = a }, SendMessageOptions.DontRequireReceiver);
 		}
 
 		static bool Cast(Ray ray, float radius, out RaycastHit hit, float maxDistance, int layerMask)

@@ -46,7 +46,7 @@ namespace UnityEngine
 	public class Renderer : Component
 	{
 		public bool enabled = true;
-		public Material sharedMaterial;
+		[SerializeField] internal Material sharedMaterial;
 		bool instanced;
 		internal bool wasVisible;
 
@@ -94,12 +94,11 @@ namespace UnityEngine
 		/// <summary>The clip playing, and what is queued after it.</summary>
 		public string Playing { get; private set; }
 		public readonly List<string> Queued = new List<string>();
-		public readonly List<string> Rewound = new List<string>();
 
 		public void AddClip(AnimationClip clip, string newName) { clips[newName] = clip; }
 		public bool Play(string animation) { Playing = animation; Queued.Clear(); return true; }
 		public void PlayQueued(string animation) { if (Playing == null) Playing = animation; else Queued.Add(animation); }
-		public void Rewind(string name) { Rewound.Add(name); }
+		public void Rewind(string name) { }
 	}
 
 	public class ParticleSystem : Component
