@@ -65,6 +65,16 @@ static class Program
 		return go ? go.GetComponent<TextMesh>().text : "-";
 	}
 
+	static void Report()
+	{
+		GameObject ball = GameObject.FindGameObjectWithTag("Ball");
+		Console.WriteLine("t={0,5:0.00}s level {1} score {2} lives {3} time left {4} blocks left {5} paddle {6} ball {7}",
+			Time.time, Application.loadedLevelName, ScoreManager.GetScore(), LivesManager.GetLives(), TimeManager.GetTime(),
+			GameObject.FindGameObjectsWithTag("Block").Length, GameObject.FindGameObjectWithTag("Player1").transform.position,
+			ball ? ball.transform.position + " moving " + ball.rigidbody.velocity : "cleared");
+		if (GameObject.Find("EndScreen")) Console.WriteLine("        end screen: time bonus {0} lives bonus {1}", Text("Time"), Text("LivesLost"));
+	}
+
 	static void Main()
 	{
 		Engine.Reset();
@@ -72,17 +82,32 @@ static class Program
 		Engine.RegisterScene("Game_Over", () => { });
 		Engine.Load("Level01");
 		Engine.MoveMouse(new Vector3(Screen.width / 2f, Screen.height / 2f, 0));
+		Engine.Frame();
+		Report();
 
-		float endShown = -1;
-		for (int second = 1; second <= 40 && (endShown < 0 || Time.time < endShown + 12); second++)
+		int score = 0;
+		float ballDirection = -1, endShown = -1;
+		for (int frame = 1; frame <= 60 * 40 && (endShown < 0 || Time.time < endShown + 12); frame++)
 		{
-			Engine.Run(1f);
+			Engine.Frame();
 			GameObject ball = GameObject.FindGameObjectWithTag("Ball");
-			Console.WriteLine("t={0,2}s level {1} score {2} lives {3} time left {4} blocks left {5} paddle {6} ball {7}",
-				second, Application.loadedLevelName, ScoreManager.GetScore(), LivesManager.GetLives(), TimeManager.GetTime(),
-				GameObject.FindGameObjectsWithTag("Block").Length, GameObject.FindGameObjectWithTag("Player1").transform.position,
-				ball ? ball.transform.position + " moving " + ball.rigidbody.velocity : "cleared");
-			if (endShown < 0 && GameObject.Find("EndScreen")) endShown = Time.time;
+			if (ball && ball.rigidbody.velocity.z * ballDirection < 0)
+			{
+				ballDirection = -ballDirection;
+				Console.WriteLine("t={0,5:0.00}s the ball turns, now moving {1}", Time.time, ball.rigidbody.velocity);
+			}
+			if (ScoreManager.GetScore() != score)
+			{
+				Console.WriteLine("t={0,5:0.00}s score +{1} = {2}, blocks left {3}", Time.time, ScoreManager.GetScore() - score,
+					ScoreManager.GetScore(), GameObject.FindGameObjectsWithTag("Block").Length);
+				score = ScoreManager.GetScore();
+			}
+			if (endShown < 0 && GameObject.Find("EndScreen"))
+			{
+				endShown = Time.time;
+				Console.WriteLine("t={0,5:0.00}s end screen up", Time.time);
+			}
+			if (frame % 60 == 0) Report();
 		}
 		Console.WriteLine("End screen up: {0}", (bool)GameObject.Find("EndScreen"));
 		foreach (string tag in new[] { "Score", "Lives", "TimeDisplay", "Time", "LivesLost" })

@@ -408,7 +408,7 @@ namespace UnityEngine
 		{
 			for (Type t = type; t != typeof(Component); t = t.BaseType)
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-					if ((f.IsPublic && !f.IsNotSerialized) || f.IsDefined(typeof(SerializeField), false)) yield return f;
+					if ((f.IsPublic && !f.IsDefined(typeof(NonSerializedAttribute), false)) || f.IsDefined(typeof(SerializeField), false)) yield return f;
 		}
 
 		static void CopyFields(Component from, Component to, Dictionary<Object, Object> map)
