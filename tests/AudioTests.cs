@@ -156,9 +156,11 @@ public class AudioTests
 	[Fact]
 	public void The_music_manager_ducks_fades_and_lasts_across_loads()
 	{
-		H.Scene(() => { H.Add<DuckMusic>(); H.Add<StartAudioLoop>(); });
+		H.Scene(() => { H.Add<DuckMusic>(); H.Add<StartAudioLoop>(); H.Add<MusicInit>(); });
 		Engine.Frame();
 		AudioSource music = MusicManagerSingleton.Instance.audio;
+		Assert.Equal("ProtonOST_PlayListManager(Clone)", MusicInit.OcculusCameraInstance.name);
+		Assert.NotNull(GameObject.Find("ProtonOST(Clone)"));
 		Assert.True(music.loop);
 		Engine.Run(0.5f);
 		Assert.Equal(0.1f, music.volume, 2);
@@ -166,9 +168,10 @@ public class AudioTests
 		Assert.Equal(0.1f, music.volume, 2);
 		Engine.Run(0.7f);
 		Assert.Equal(1f, music.volume, 2);
-		Engine.RegisterScene("Quiet", () => { H.Add<FadeMusicOut>(); H.Add<StopAudioLoop>(); H.Add<StopMusicManagerOnClicked>("Stop"); });
+		Engine.RegisterScene("Quiet", () => { H.Add<FadeMusicOut>(); H.Add<StopAudioLoop>(); H.Add<StopMusicManagerOnClicked>("Stop"); H.Add<MusicInit>("ProtonOST"); });
 		Application.LoadLevel("Quiet");
 		Engine.Run(1.5f);
+		Assert.Equal("ProtonOST", MusicInit.OcculusCameraInstance.name);
 		Assert.False(music.loop);
 		Assert.Equal(0.5f, music.volume, 1);
 		Engine.Run(1.6f);
