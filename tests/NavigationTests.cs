@@ -18,7 +18,6 @@ public class NavigationTests
 		H.Scene(() =>
 		{
 			Levels();
-			next = H.Add<LoadNextLevelOnClicked>().gameObject;
 			(second = H.Go()).AddComponent<LoadLevelByIndexOnClicked>().index = 1;
 			(third = H.Go()).AddComponent<LoadLevelByIndexOnClicked>().index = 2;
 		}, "L1");
@@ -27,14 +26,14 @@ public class NavigationTests
 		Engine.Frame();
 		Assert.True(second.activeSelf);
 		Assert.False(third.activeSelf);
-		third.SendMessage("Clicked");
-		Engine.Frame();
-		Assert.Equal("L3", Application.loadedLevelName);
-		H.Scene(() => { Levels(); next = H.Add<LoadNextLevelOnClicked>().gameObject; }, "L1");
-		Register("L2", "L3");
-		next.SendMessage("Clicked");
+		second.SendMessage("Clicked");
 		Engine.Frame();
 		Assert.Equal("L2", Application.loadedLevelName);
+		H.Scene(() => { Levels(); next = H.Add<LoadNextLevelOnClicked>().gameObject; }, "L2");
+		Register("L3");
+		next.SendMessage("Clicked");
+		Engine.Frame();
+		Assert.Equal("L3", Application.loadedLevelName);
 	}
 
 	[Fact]

@@ -106,8 +106,9 @@ namespace UnityEngine
 		public void SendMessage(string methodName, object value, SendMessageOptions options)
 		{
 			bool received = false;
-			foreach (MonoBehaviour b in components.OfType<MonoBehaviour>().ToArray())
-				if (!b.destroyed) received |= Messages.Call(b, methodName, value);
+			if (activeInHierarchy)
+				foreach (MonoBehaviour b in components.OfType<MonoBehaviour>().ToArray())
+					if (!b.destroyed) received |= Messages.Call(b, methodName, value);
 			if (!received && options == SendMessageOptions.RequireReceiver)
 				Debug.LogError("SendMessage " + methodName + " has no receiver!");
 		}
