@@ -62,6 +62,36 @@ public class LevelEndTests
 	}
 
 	[Fact]
+	public void A_level_played_with_the_mouse_breaks_every_block_and_ends_with_the_bonus()
+	{
+		GameObject end = null;
+		H.Scene(() =>
+		{
+			H.Add<Camera>("MainCamera", 0, 0, -10);
+			H.Add<LevelManager>().levelNames = new[] { "L1" };
+			H.Add<LivesManager>().initialLives = 1;
+			H.Add<BonusManager>();
+			(end = H.Go("End")).SetActive(false);
+			H.Add<LevelComplete>().endLevelScreen = end;
+			H.Go("BallSpawner");
+			H.Body("Ball", 0, 0, 0).AddComponent<BallScript>();
+			H.Box("Player1", 2, 2, -4).AddComponent<FollowMouseOrTouch>();
+			H.Wall("Goal1", -5);
+			H.Wall("Goal2", 6);
+			for (int i = 0; i < 2; i++)
+			{
+				GibPointsOnCollide block = H.Box("Block", 0, 0, 2 + 2 * i).AddComponent<GibPointsOnCollide>();
+				block.validTags = new[] { "Ball" };
+				block.pointValue = 100;
+			}
+		}, "L1");
+		Engine.MoveMouse(new Vector3(512, 384, 0));
+		Engine.Run(10);
+		Assert.True(end.activeSelf);
+		Assert.Equal(200 + 100 * TimeManager.GetTime() + 10000, ScoreManager.GetScore());
+	}
+
+	[Fact]
 	public void The_unlocked_count_only_rises_and_an_unlisted_level_has_index_minus_one()
 	{
 		Level("L1");
