@@ -148,11 +148,16 @@ namespace UnityEngine
 					if (go.Live && !b.awoken) { b.awoken = true; Messages.Call(b, "Awake", null); }
 					bool live = go.Live && b.m_Enabled && b.awoken;
 					if (live && !b.onEnabled) { b.onEnabled = true; Messages.Call(b, "OnEnable", null); }
-					else if (!live && b.onEnabled) { b.onEnabled = false; Messages.Call(b, "OnDisable", null); }
+					else if (!live) Disable(b);
 					if (!go.activeInHierarchy)
 						foreach (Coroutine c in coroutines.Where(c => c.owner == (object)b)) c.done = true;
 				}
 			}
+		}
+
+		static void Disable(MonoBehaviour b)
+		{
+			if (b.onEnabled) { b.onEnabled = false; Messages.Call(b, "OnDisable", null); }
 		}
 
 		static void RunInvokes()
@@ -212,7 +217,7 @@ namespace UnityEngine
 			{
 				List<GameObject> all = go.transform.Subtree().ToList();
 				List<MonoBehaviour> scripts = all.SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
-				foreach (MonoBehaviour b in scripts) if (b.onEnabled) { b.onEnabled = false; Messages.Call(b, "OnDisable", null); }
+				foreach (MonoBehaviour b in scripts) Disable(b);
 				foreach (MonoBehaviour b in scripts) if (b.awoken) Messages.Call(b, "OnDestroy", null);
 				foreach (GameObject g in all) { g.destroyed = true; foreach (Component c in g.components) c.destroyed = true; objects.Remove(g); }
 				if (go.transform.parentT != null) go.transform.parentT.children.Remove(go.transform);
@@ -221,7 +226,7 @@ namespace UnityEngine
 			{
 				if (c is MonoBehaviour b)
 				{
-					if (b.onEnabled) { b.onEnabled = false; Messages.Call(b, "OnDisable", null); }
+					Disable(b);
 					if (b.awoken) Messages.Call(b, "OnDestroy", null);
 				}
 				c.destroyed = true;
@@ -234,7 +239,6 @@ namespace UnityEngine
 		{
 			string name = pendingLevel;
 			pendingLevel = null;
-			ProcessDestroys();
 			foreach (GameObject root in SceneObjects().Where(g => g.transform.parentT == null && !g.dontDestroy))
 				destroyQueue.Add(root);
 			ProcessDestroys();
@@ -353,16 +357,9 @@ namespace UnityEngine
 			if (!original) throw new ArgumentException("The Object you want to instantiate is null.");
 			GameObject source = original as GameObject ?? ((Component)original).gameObject;
 			Dictionary<Object, Object> map = new Dictionary<Object, Object>();
-			bool wasDeferring = Engine.deferring;
-			Engine.deferring = true;
-			GameObject copy;
-			try
-			{
-				copy = CopyTree(source, null, map);
-				foreach (KeyValuePair<Object, Object> pair in map.ToArray())
-					if (pair.Key is Component c && !(c is Transform)) CopyFields(c, (Component)pair.Value, map);
-			}
-			finally { Engine.deferring = wasDeferring; }
+			GameObject copy = CopyTree(source, null, map);
+			foreach (KeyValuePair<Object, Object> pair in map.ToArray())
+				if (pair.Key is Component c && !(c is Transform)) CopyFields(c, (Component)pair.Value, map);
 			copy.name = source.name + "(Clone)";
 			copy.transform.position = position ?? source.transform.position;
 			copy.transform.rotation = rotation ?? source.transform.rotation;

@@ -47,11 +47,10 @@ namespace UnityEngine
 		public GameObject(string name, params Type[] components)
 		{
 			m_Name = name;
-			components_Add(new Transform());
+			Attach(new Transform());
 			Engine.objects.Add(this);
 			foreach (Type t in components) AddComponent(t);
 		}
-		void components_Add(Component c) { c.gameObject = this; components.Add(c); }
 
 		public Transform transform { get { return (Transform)components[0]; } }
 		public GameObject gameObject { get { return this; } }
@@ -86,11 +85,11 @@ namespace UnityEngine
 			foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true))
 				if (!r.m_Type0.IsAbstract && GetComponent(r.m_Type0) == null) AddComponent(r.m_Type0);
 			Component c = Cloner.Create(type);
-			components_Add(c);
+			Attach(c);
 			Engine.Refresh(this);
 			return c;
 		}
-		internal void Attach(Component c) { components_Add(c); }
+		internal void Attach(Component c) { c.gameObject = this; components.Add(c); }
 
 		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
 		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
