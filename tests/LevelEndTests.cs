@@ -55,7 +55,11 @@ public class LevelEndTests
 		Assert.Equal(secondsLeft, TimeManager.GetTime());
 		Assert.Equal(1f, Time.timeScale);
 		Assert.True(int.Parse(H.Text("LivesLost")) < 20000);
-		Engine.Run(3);
+		for (int i = 0; i < 180; i++)
+		{
+			Engine.Frame();
+			Assert.DoesNotContain("-", H.Text("Time") + H.Text("LivesLost"));
+		}
 		Assert.Equal("00000000", H.Text("Time"));
 		Assert.Equal("00000000", H.Text("LivesLost"));
 		Assert.Equal(100 * secondsLeft + 20000, ScoreManager.GetScore());

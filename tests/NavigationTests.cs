@@ -135,8 +135,10 @@ public class NavigationTests
 		Engine.Run(0.9f);
 		Assert.Null(GameObject.Find("PFX_FadeOut(Clone)"));
 		Engine.Run(0.2f);
-		Assert.NotNull(GameObject.Find("PFX_FadeOut(Clone)"));
-		Engine.Run(2.8f);
+		UnityEngine.Object.Destroy(GameObject.Find("PFX_FadeOut(Clone)"));
+		Engine.Run(0.5f);
+		Assert.Null(GameObject.Find("PFX_FadeOut(Clone)"));
+		Engine.Run(2.3f);
 		Assert.Equal("Test", Application.loadedLevelName);
 		Engine.Run(0.2f);
 		Assert.Equal("Credits", Application.loadedLevelName);
@@ -162,16 +164,18 @@ public class NavigationTests
 		LoadLevelOnClicked scored = null, free = null;
 		H.Scene(() =>
 		{
+			H.Add<SlowTimeWhenClicked>();
 			(scored = H.Add<LoadLevelOnClicked>()).levelName = "Level01";
 			scored.scoreLevel = true;
 			(free = H.Add<LoadLevelOnClicked>()).levelName = "Tutorial";
 			free.delay = 1;
 		});
-		Time.timeScale = 0.5f;
+		H.Key(KeyCode.Space);
 		scored.SendMessage("Clicked");
 		Engine.Frame();
 		Assert.Equal("BUY_GAME", Application.loadedLevelName);
 		Assert.Equal(1f, Time.timeScale);
+		Assert.Equal(0.02f, Time.fixedDeltaTime, 5);
 		H.Scene(() => { (free = H.Add<LoadLevelOnClicked>()).levelName = "Tutorial"; free.delay = 1; });
 		free.SendMessage("Clicked");
 		Engine.Run(0.9f);

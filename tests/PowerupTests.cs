@@ -148,6 +148,11 @@ public class PowerupTests
 		b.bothAnimationName = "both";
 		H.Frames(2);
 		Assert.Equal("both", shell.animation.Playing);
+		GameObject third = H.Go();
+		third.AddComponent<Moai_Magnet>();
+		H.Frames(2);
+		Assert.Equal("both", shell.animation.Playing);
+		UnityEngine.Object.Destroy(third);
 		UnityEngine.Object.Destroy(first);
 		UnityEngine.Object.Destroy(flowerBearer);
 		H.Frames(1);

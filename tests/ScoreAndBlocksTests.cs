@@ -25,7 +25,7 @@ public class ScoreAndBlocksTests
 	[Fact]
 	public void Restart_takes_back_the_points_of_this_level_and_reloads_it()
 	{
-		H.Scene(() => H.Add<RestartLevelOnClicked>("Restart"), "Level01");
+		H.Scene(() => { H.Add<RestartLevelOnClicked>("Restart"); H.Add<AddPointsOnDestroy>().pointValue = 9; }, "Level01");
 		ScoreManager.AddPoints(1000);
 		Engine.Frame();
 		ScoreManager.AddPoints(300);

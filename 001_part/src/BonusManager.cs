@@ -54,17 +54,17 @@ public class BonusManager : MonoBehaviour {
 		}
 		
 		else {
-	        // Once the actual values drop to 0 the displayed figures tick down; a step past the
-	        // target is snapped back up by the branch after it.
+	        // Once the actual values drop to 0 the displayed figures tick down, stopping at the
+	        // actual value.
 	        if(displayedTimeBonus > actualTimeBonus){
-	            displayedTimeBonus -= (int) (updateSpeed * Time.deltaTime);
+	            displayedTimeBonus = Mathf.Max(displayedTimeBonus - (int) (updateSpeed * Time.deltaTime), actualTimeBonus);
 	        }			
 	        else if (displayedTimeBonus < actualTimeBonus) {
 				displayedTimeBonus = actualTimeBonus;
 	        }
 		
 			if(displayedLivesBonus > actualLivesBonus){
-				displayedLivesBonus -= (int) (updateSpeed * Time.deltaTime);
+				displayedLivesBonus = Mathf.Max(displayedLivesBonus - (int) (updateSpeed * Time.deltaTime), actualLivesBonus);
 			}
 			else if (displayedLivesBonus < actualLivesBonus){
 				displayedLivesBonus = actualLivesBonus;

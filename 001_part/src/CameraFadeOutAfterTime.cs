@@ -3,6 +3,7 @@ using UnityEngine;
 public class CameraFadeOutAfterTime : MonoBehaviour {
 	public float timeBeforeFade = 5.0f;
 	private float fadeTimer;
+	private bool fadeStarted;
 	// Use this for initialization
 	void Start () {
 		// Counts down in scaled seconds, so it stalls while timeScale is 0.
@@ -13,8 +14,9 @@ public class CameraFadeOutAfterTime : MonoBehaviour {
 	void Update () {
 		fadeTimer -= Time.deltaTime;
 		
-		if (fadeTimer <= 0) {
+		if (fadeTimer <= 0 && !fadeStarted) {
 			Instantiate(Resources.Load("PFX_FadeOut"));
+			fadeStarted = true;
 		}
 	}
 }

@@ -6,7 +6,8 @@ public class Moai_Magnet : MonoBehaviour {
 	
 	GameObject animationObject;
 	/// <summary>
-	/// Shared across scenes and never reset here, so a stale count changes which animation plays.
+	/// Magnets standing: each counts itself up in Start and down in OnDestroy. Static, so it outlives
+	/// scene loads; ResetMagnets clears it.
 	/// </summary>
 	public static int activeMagnets = 0;
 
@@ -14,8 +15,8 @@ public class Moai_Magnet : MonoBehaviour {
 
 	void Start () {
 		animationObject = GameObject.FindGameObjectWithTag(animationObjectTag);
-		// The second magnet plays the combined animation; a third or later plays nothing but is
-		// still counted down on destroy.
+		// The first magnet plays the single animation, the second the combined one, a third or
+		// later nothing; every one is counted.
 		if (activeMagnets == 1)
 		{
 			Debug.Log("Playing " + bothAnimationName + " on " + animationObject, animationObject); 
@@ -23,7 +24,6 @@ public class Moai_Magnet : MonoBehaviour {
 			animationObject.animation.Rewind(singleAnimationName);
 			animationObject.animation.Rewind(bothAnimationName);
 			animationObject.animation.Play(bothAnimationName);
-			activeMagnets++;
 		}
 		else if (activeMagnets == 0)
 		{
@@ -32,13 +32,11 @@ public class Moai_Magnet : MonoBehaviour {
 			animationObject.animation.Rewind(bothAnimationName);
 			animationObject.animation.Rewind(singleAnimationName);
 			animationObject.animation.Play(singleAnimationName);
-			activeMagnets++;
 		}
+		activeMagnets++;
 	}
 	
 	void OnDestroy(){
-		// Decrements even for magnets that played nothing, so the count can drift below the number
-		// active.
 		activeMagnets--;
 	}
 }

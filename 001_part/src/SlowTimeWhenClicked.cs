@@ -26,6 +26,9 @@ public class SlowTimeWhenClicked : MonoBehaviour {
 
 	void OnDestroy() {
 		instances.Remove(this);
+		if(active) {
+			EndSlow();
+		}
 	}
 
 	void Update() {

@@ -18,7 +18,7 @@ namespace UnityEngine
 		static readonly List<string> sceneNames = new List<string>();
 		static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
 		internal static readonly Dictionary<string, Object> resources = new Dictionary<string, Object>();
-		static string pendingLevel;
+		internal static string pendingLevel;
 
 		/// <summary>Debug output and exceptions raised in messages, in order.</summary>
 		public static readonly List<string> Logs = new List<string>();
@@ -238,10 +238,10 @@ namespace UnityEngine
 		static void LoadPending()
 		{
 			string name = pendingLevel;
-			pendingLevel = null;
 			foreach (GameObject root in SceneObjects().Where(g => g.transform.parentT == null && !g.dontDestroy))
 				destroyQueue.Add(root);
 			ProcessDestroys();
+			pendingLevel = null;
 			List<GameObject> survivors = SceneObjects().ToList();
 			Application.loadedLevelName = name;
 			Application.loadedLevel = sceneNames.IndexOf(name);
