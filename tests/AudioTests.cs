@@ -22,9 +22,11 @@ public class AudioTests
 	public void The_audio_panel_sliders_set_the_volumes_and_its_buttons_play_their_controllers()
 	{
 		AudioControllerTest panel = null;
+		AudioSourceController awake = null;
 		H.Scene(() =>
 		{
 			H.Add<AudioManager>();
+			(awake = Controller(AudioManager.SoundType.SFX)).m_playOnAwake = true;
 			panel = H.Add<AudioControllerTest>();
 			panel.m_volumeNormal = Controller(AudioManager.SoundType.SFX, typeof(VolumeController));
 			panel.m_volumeNormal.GetComponent<VolumeController>().m_baseVolume = 0.8f;
@@ -32,6 +34,7 @@ public class AudioTests
 			panel.m_music.m_loop = true;
 		});
 		Engine.Frame();
+		Assert.True(Source(awake).isPlaying);
 		Assert.Contains("Button: Linear Pitch", Engine.GuiLines);
 		Engine.Slide("Music Volume: ", 0.5f);
 		Engine.Click("Static Volume");

@@ -26,7 +26,11 @@ public class SlowMotionTests
 		Assert.Equal(0.005f, Time.fixedDeltaTime, 5);
 		Assert.Equal(0.25f, slow.audio.pitch);
 		Assert.Equal(Color.white, slow.renderer.material.GetColor("_Color"));
-		Engine.Run(5.1f);
+		slow.audio.clip = AudioClip.Create("hum", 10000, 1, 1000, false);
+		slow.audio.Play();
+		Engine.Run(1);
+		Assert.Equal(0.25f, slow.audio.time, 2);
+		Engine.Run(4.1f);
 		Assert.Equal(1f, Time.timeScale);
 		Assert.Equal(0.02f, Time.fixedDeltaTime, 5);
 		H.Key(KeyCode.Space);

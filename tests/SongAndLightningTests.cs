@@ -32,10 +32,10 @@ public class SongAndLightningTests
 		Assert.Equal(new[] { "C-4@0.00", "E-4@0.27" }, notes);
 		notes.Clear();
 		parser.Play(true);
-		Engine.Run(0.6f, 1 / 64f);
+		Engine.Run(0.75f, 1 / 64f);
 		parser.Stop();
 		Engine.Run(1, 1 / 64f);
-		Assert.Equal(new[] { "C-4@1.00", "E-4@1.25", "C-4@1.31", "E-4@1.56" }, notes);
+		Assert.Equal(new[] { "C-4@1.00", "E-4@1.25", "C-4@1.44", "E-4@1.69" }, notes);
 	}
 
 	[Fact]
@@ -153,8 +153,9 @@ public class SongAndLightningTests
 		zap.Lightning = bolt; zap.m_Start = bolt.m_Start; zap.m_End = bolt.m_End; zap.Detail = 1; zap.SplitIterations = 0;
 		H.Frames(2);
 		Assert.False(zap.enabled);
-		Assert.Equal(1, bolt.transform.childCount);
+		Assert.Equal(0, bolt.transform.childCount);
 		Assert.Equal(1, bolt.m_Detail);
+		bolt.CreateLightning();
 		H.Go().AddComponent<DestroyLightning>().delay = 0.5f;
 		Engine.Run(0.6f);
 		Assert.Equal(0, bolt.transform.childCount);

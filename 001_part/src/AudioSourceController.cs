@@ -24,17 +24,16 @@ public class AudioSourceController : MonoBehaviour
 		// silent.
 		AudioManager.instance.RegisterController(this);
 
-		if(m_playOnAwake)
-		{
-			PlayAudio();
-		}
-
-		// Replaces the inspector reference only after any play-on-awake call has used it.
 		SourceController sourceRef = gameObject.GetComponent<SourceController>();
 
 		if(sourceRef)
 		{
 			m_sourceController = sourceRef;
+		}
+
+		if(m_playOnAwake)
+		{
+			PlayAudio();
 		}
 	}
 

@@ -32,9 +32,9 @@ public class LightningZap : MonoBehaviour {
 
 
 
-       	// InvokeRepeating still fires when the component is disabled, so this keeps spawning bolts
-       	// on every quality level.
-       	InvokeRepeating("CreateLightning", 0, SpawnRate);        
+       	if (enabled){
+       		InvokeRepeating("CreateLightning", 0, SpawnRate);
+       	}
     }
 
 	void CreateLightning ()

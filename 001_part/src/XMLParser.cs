@@ -356,8 +356,13 @@ public class XMLParser : MonoBehaviour
 
     if (loop == true)
     {
-      // Looping starts a fresh coroutine with its own clocks, so the first line of the new pass
-      // fires in that coroutine's first frame rather than one line later.
+      // The last line is waited out as the others are; the fresh coroutine then plays the first
+      // line of the next pass in its first frame.
+      while (t < timeForNextEvent)
+      {
+        t += Time.deltaTime;
+        yield return null;
+      }
       StartCoroutine("PlayRenoisePatterns", true);
     }
 

@@ -31,6 +31,7 @@ namespace UnityEngine
 		}
 		public void Stop() { isPlaying = false; time = 0; }
 
+		/// <summary>Sound plays in real time at its pitch, whatever Time.timeScale is.</summary>
 		internal void Advance(float dt)
 		{
 			if (!isPlaying || !enabled) return;

@@ -78,7 +78,7 @@ namespace UnityEngine
 				foreach (MonoBehaviour b in cam.gameObject.components.OfType<MonoBehaviour>().Where(b => b.onEnabled).ToArray())
 					Messages.Call(b, "OnPreRender", null);
 			Renderer.CheckVisibility();
-			foreach (AudioSource a in Components<AudioSource>()) a.Advance(Time.deltaTime);
+			foreach (AudioSource a in Components<AudioSource>()) a.Advance(dt);
 			foreach (ParticleSystem p in Components<ParticleSystem>()) p.age += Time.deltaTime;
 			GUI.BeginPass();
 			foreach (MonoBehaviour b in Behaviours()) if (b.onEnabled) GUI.Call(b);
