@@ -28,6 +28,24 @@ public class ClicksAndMenusTests
 		Engine.Touch(Centre);
 		Engine.Frame();
 		Assert.Equal(Color.red, button.renderer.material.GetColor("_Color"));
+		Engine.Lift();
+		Engine.SetPlatform(RuntimePlatform.Android);
+		Object.Destroy(button);
+		GameObject on = H.Box("On", 0, 0, 0), off = H.Box("Off", 0, 0, 0);
+		ToggleOffsetOnClicked turnOn = off.AddComponent<ToggleOffsetOnClicked>(), turnOff = on.AddComponent<ToggleOffsetOnClicked>();
+		turnOn.onButton = turnOff.onButton = on;
+		turnOn.offButton = turnOff.offButton = off;
+		turnOff.isOnButton = false;
+		on.SetActive(false);
+		Engine.Frame();
+		for (int tap = 1; tap <= 2; tap++)
+		{
+			Engine.Touch(Centre);
+			Engine.Frame();
+			Engine.Lift();
+			Engine.Frame();
+			Assert.Equal(tap % 2, PlayerPrefs.GetInt("FingerOffset"));
+		}
 	}
 
 	[Fact]

@@ -99,8 +99,11 @@ public class NavigationTests
 		Engine.RegisterScene("Menu", () => H.Add<LoadLevelOnTap>().levelName = "Play");
 		H.Key(KeyCode.Escape);
 		Assert.Equal("Menu", Application.loadedLevelName);
-		H.MouseClick();
+		Engine.SetPlatform(RuntimePlatform.Android);
+		Engine.Touch(new Vector2(100, 100));
+		Engine.Frame();
 		Assert.Equal("Play", Application.loadedLevelName);
+		Engine.Lift();
 		Engine.RegisterScene("Again", () => { H.Add<ResetScene>(); H.Add<StartOver>(); });
 		Application.LoadLevel("Again");
 		H.Frames(2);

@@ -2,11 +2,12 @@ using UnityEngine;
 
 /// <summary>
 /// Sends Clicked to the object under a new click or touch, found by a ray from Camera.main.
+/// The mouse is read only without touches, as phones also report the first touch as the mouse.
 /// </summary>
 public class DetectClicksAndTouches : MonoBehaviour {
 
 	void Update () {
-		if(Input.GetMouseButtonDown(0)) {
+		if(Input.touchCount == 0 && Input.GetMouseButtonDown(0)) {
 			SendClicked(Input.mousePosition);
 		}
 		foreach(Touch touch in Input.touches) {

@@ -102,6 +102,8 @@ namespace UnityEngine
 		public static void ReleaseMouse(int button) { Input.SetMouse(button, false); }
 		public static void MoveMouse(Vector3 position) { Input.mousePosition = position; }
 		public static void Touch(Vector2 position) { Input.BeginTouch(position); }
+		/// <summary>Lifts the finger: the touches end, and on phones mouse button 0 is released.</summary>
+		public static void Lift() { Input.EndTouches(); }
 		public static void Accelerate(Vector3 acceleration) { Input.acceleration = acceleration; }
 		public static void Orient(DeviceOrientation orientation) { Input.deviceOrientation = orientation; }
 		public static void SetPlatform(RuntimePlatform platform) { Application.platformValue = platform; }

@@ -47,11 +47,24 @@ namespace UnityEngine
 			if (!pressed && mouseHeld[button]) mouseUp[button] = true;
 			mouseHeld[button] = pressed;
 		}
-		internal static void BeginTouch(Vector2 position) { touchList.Add(new Touch { position = position, phase = TouchPhase.Began }); }
+		static bool Phone { get { return Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.IPhonePlayer; } }
+		/// <summary>On phones the first touch is also mouse button 0, as Unity makes it.</summary>
+		internal static void BeginTouch(Vector2 position)
+		{
+			if (Phone && touchList.Count == 0) { mousePosition = position; SetMouse(0, true); }
+			touchList.Add(new Touch { position = position, phase = TouchPhase.Began });
+		}
+		/// <summary>The touches end this frame and are gone after it.</summary>
+		internal static void EndTouches()
+		{
+			if (Phone && touchList.Count > 0) SetMouse(0, false);
+			for (int i = 0; i < touchList.Count; i++) touchList[i] = new Touch { position = touchList[i].position, phase = TouchPhase.Ended };
+		}
 		internal static void EndFrame()
 		{
 			down.Clear(); up.Clear();
 			Array.Clear(mouseDown, 0, 3); Array.Clear(mouseUp, 0, 3);
+			touchList.RemoveAll(t => t.phase == TouchPhase.Ended);
 			for (int i = 0; i < touchList.Count; i++) touchList[i] = new Touch { position = touchList[i].position, phase = TouchPhase.Stationary };
 		}
 
