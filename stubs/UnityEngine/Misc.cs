@@ -33,7 +33,7 @@ namespace UnityEngine
 		public static bool isPlaying { get { return true; } }
 		public static string loadedLevelName { get; internal set; }
 		public static int loadedLevel { get; internal set; }
-		/// <summary>True from a LoadLevel call until the new scene is in, so also while the old one is destroyed.</summary>
+		/// <summary>True from a LoadLevel call through the destroys of the old scene.</summary>
 		public static bool isLoadingLevel { get { return Engine.pendingLevel != null; } }
 		public static string streamingAssetsPath { get { return System.IO.Path.Combine(AppContext.BaseDirectory, "StreamingAssets"); } }
 		internal static void Reset() { platformValue = RuntimePlatform.WindowsPlayer; loadedLevelName = ""; loadedLevel = 0; }
