@@ -86,6 +86,10 @@ public class SongAndLightningTests
 		Assert.True(bumper.audio.isPlaying);
 		Assert.Equal(0.6f, bumper.audio.volume);
 		Assert.Same(thud, bumper.audio.clip);
+		Engine.Run(0.5f);
+		Assert.True(emitter.audio.time > 0.5f);
+		Engine.Run(6);
+		Assert.False(emitter.audio.isPlaying);
 	}
 
 	Lightning bolt;

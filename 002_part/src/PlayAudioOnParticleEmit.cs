@@ -8,9 +8,8 @@ public class PlayAudioOnParticleEmit : MonoBehaviour
     public virtual void Start() {}
     public virtual void Update()
     {
-        // Runs every frame while a particle system is attached, so the sound restarts each frame
-        // rather than once per emission.
-        if (this.gameObject.particleSystem != null)
+        // Plays while the attached particle system is alive, letting each play run out.
+        if (this.gameObject.particleSystem != null && this.particleSystem.IsAlive() && !this.audio.isPlaying)
         {
             Debug.Log("PFX");
             this.audio.Play();

@@ -70,8 +70,7 @@ public class burst : MonoBehaviour
     {
         Color color = new Color();
         // Two colour ramps: up to half of hpToBurst it goes initial to mid; above that, mid to
-        // full. The second ramp starts at t = 0.5, so at 60 of 100 the colour is 60% of the way
-        // from mid to full.
+        // full, so at 60 of 100 the colour is 20% of the way from mid to full.
         if (this.hitpoints <= this.hpToBurst * 0.5f)
         {
             color = Color.Lerp(this.initialColor, this.midColor, this.hitpoints / (this.hpToBurst * 0.5f));
@@ -79,7 +78,7 @@ public class burst : MonoBehaviour
         }
         else
         {
-            color = Color.Lerp(this.midColor, this.fullColor, this.hitpoints / this.hpToBurst);
+            color = Color.Lerp(this.midColor, this.fullColor, (this.hitpoints - this.hpToBurst * 0.5f) / (this.hpToBurst * 0.5f));
             this.indicator.renderer.material.SetColor("_TintColor", color);
         }
         // Undoes the doubling done on a hit before the width is recalculated.
