@@ -50,9 +50,14 @@ public class AudioTests
 		Assert.Equal(0.5f, PlayerPrefs.GetFloat("Master_Volume"));
 		Engine.Run(1.5f);
 		Assert.True(Source(panel.m_music).isPlaying);
+		Assert.Equal(0.25f, Source(panel.m_music).volume, 4);
 		Engine.Click("Stop Music");
 		Engine.Run(1.5f);
 		Assert.False(Source(panel.m_music).isPlaying);
+		Engine.Click("Play Music");
+		Engine.Frame();
+		Engine.Frame();
+		Assert.Equal(0.25f, Source(panel.m_music).volume, 4);
 	}
 
 	[Fact]

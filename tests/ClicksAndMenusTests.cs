@@ -126,6 +126,11 @@ public class ClicksAndMenusTests
 		Assert.False(gui.activeSelf);
 		Engine.Run(0.1f);
 		Assert.True(gui.activeSelf);
+		H.Key(KeyCode.Escape);
+		Application.LoadLevel("Quick_Exit");
+		Engine.Frame();
+		Assert.Equal(1f, Time.timeScale);
+		Assert.Equal(0.02f, Time.fixedDeltaTime);
 	}
 
 	[Fact]

@@ -245,7 +245,7 @@ public class EffectsAndMovementTests
 		Assert.Equal("(0.0, 0.0, 0.0)", moved.transform.position.ToString());
 		H.Body("Player1", 20, 0, 0);
 		H.Frames(2);
-		H.Key(KeyCode.Return);
+		Engine.Press(KeyCode.Space);
 		Engine.Run(1.1f);
 		Assert.Equal("(10.0, 0.0, 10.0)", moved.transform.position.ToString());
 	}

@@ -34,6 +34,9 @@ public class NavigationTests
 		next.SendMessage("Clicked");
 		Engine.Frame();
 		Assert.Equal("L3", Application.loadedLevelName);
+		LevelManager.LoadNextLevel();
+		Engine.Frame();
+		Assert.Equal("L3", Application.loadedLevelName);
 	}
 
 	[Fact]
@@ -47,7 +50,7 @@ public class NavigationTests
 			target = H.Box("Target", 0, 0, 0).AddComponent<LoadLevelOnCollideWithDelay>();
 			target.validTags = new[] { "Player1" };
 			target.level = "Exit";
-			target.clickedEffect = H.Prefab("Sparks");
+			(target.clickedEffect = H.Prefab("Sparks")).tag = "Sparks";
 			target.delayIndicator = indicator = H.Go("Indicator");
 			indicator.SetActive(false);
 		});
@@ -63,14 +66,16 @@ public class NavigationTests
 		H.MouseClick();
 		Assert.NotNull(GameObject.Find("Sparks(Clone)"));
 		Assert.Equal(49, TimeManager.GetTime());
+		Engine.Press(KeyCode.Space);
 		Engine.Run(0.4f);
+		Assert.Equal(2, H.Count("Sparks"));
 		Assert.Equal("Test", Application.loadedLevelName);
 		Engine.Run(0.1f);
 		Assert.Equal("Exit", Application.loadedLevelName);
 	}
 
 	[Fact]
-	public void The_exit_target_loads_the_next_level_when_the_mouse_is_released_on_it()
+	public void The_exit_target_without_an_indicator_loads_the_next_level_when_the_mouse_is_released_on_it()
 	{
 		H.Scene(() =>
 		{
@@ -79,7 +84,6 @@ public class NavigationTests
 			exit.validTags = new[] { "Player1" };
 			exit.loadNextLevel = true;
 			exit.clickedEffect = H.Prefab("Sparks");
-			exit.delayIndicator = H.Go("Indicator");
 			H.Body("Player1", 0, 0, 0);
 		}, "L1");
 		Register("L2");
@@ -159,6 +163,10 @@ public class NavigationTests
 		H.Frames(2);
 		Assert.Equal("LEVEL 3", H.Text("Level"));
 		Assert.Equal(0, H.Count("DestroyOnGameEnd"));
+		Engine.RegisterScene("Level10", () => H.Add<SetLevelDisplay>("Level"));
+		Engine.Load("Level10");
+		H.Frames(2);
+		Assert.Equal("LEVEL 10", H.Text("Level"));
 	}
 
 	[Fact]

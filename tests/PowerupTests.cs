@@ -163,5 +163,10 @@ public class PowerupTests
 		H.Go().AddComponent<DestroyTaggedObject>().other = "Extra";
 		H.Frames(2);
 		Assert.Equal(0, H.Count("LaserShot") + H.Count("Moai_Shock") + H.Count("Extra"));
+		H.Go().AddComponent<AddObjectToPlayerOnDestroy>().objectToAdd = H.Prefab("Flower");
+		Application.LoadLevel("Next");
+		Engine.Frame();
+		Assert.Null(GameObject.Find("Flower(Clone)"));
+		Assert.DoesNotContain(Engine.Logs, line => line.StartsWith("Error"));
 	}
 }

@@ -68,6 +68,21 @@ public class SlowMotionTests
 	}
 
 	[Fact]
+	public void A_path_that_misses_the_player_plane_or_only_grazes_its_edge_leaves_time_alone()
+	{
+		H.Scene(() =>
+		{
+			H.Box("Block", 0, 0, 0).layer = 10;
+			H.Body("Ball", 0, 0, 3, new Vector3(0, 0, -2)).AddComponent<MissTimeSlow>();
+			H.Box("PlayerPlane", 13, 0, 0).layer = 11;
+			H.Body("Ball", 13, 0, 2, new Vector3(-1, 0, -2)).AddComponent<MissTimeSlow>();
+		});
+		Engine.Run(0.5f);
+		Assert.DoesNotContain(Engine.Logs, line => line.StartsWith("Error"));
+		Assert.Equal(1f, Time.timeScale);
+	}
+
+	[Fact]
 	public void A_full_burst_meter_ramps_time_down_clears_the_balls_and_its_screen_restores_time()
 	{
 		GameObject meter = null, target = null, screen = null, paddle = null;

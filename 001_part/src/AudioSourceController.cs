@@ -54,7 +54,13 @@ public class AudioSourceController : MonoBehaviour
 	
 	public void PlayAudio()
 	{
-		m_audioSource = m_sourceController.GetAudioSource();
+		AudioSource source = m_sourceController.GetAudioSource();
+		// A source played again still carries the last modifiers; its base volume goes back first.
+		if(source == m_audioSource)
+		{
+			source.volume = m_baseVolume;
+		}
+		m_audioSource = source;
 
         Debug.Log(m_audioSource.name);
 
@@ -75,6 +81,7 @@ public class AudioSourceController : MonoBehaviour
 		if(m_audioSource)
 		{
 			m_audioSource.Stop ();
+			m_audioSource.volume = m_baseVolume;
 		}
 		// Cleared so Update no longer restarts looping music.
 		m_audioSource = null;

@@ -82,15 +82,18 @@ public class ExitGameOnCollideWithDelay : MonoBehaviour {
 			if(loadNextLevel){
 				Instantiate(clickedEffect, this.transform.position, this.transform.rotation);
 
-				// Unlike the enter handlers, this does not check delayIndicator for null.
-				delayIndicator.SetActiveRecursively(true);
+				if(delayIndicator != null){
+					delayIndicator.SetActiveRecursively(true);
+				}
 				Invoke("NextLevel", 0.5f);
 				TimeManager.ResetTime();
 			}
 			else{
 				Instantiate(clickedEffect, this.transform.position, this.transform.rotation);
 
-				delayIndicator.SetActiveRecursively(true);
+				if(delayIndicator != null){
+					delayIndicator.SetActiveRecursively(true);
+				}
 				Invoke("LoadLevel", 0.5f);
 				TimeManager.ResetTime();
 			}

@@ -18,6 +18,8 @@ public class GibOnCollide : MonoBehaviour
 	public float explosionRadius = .25f;
 	public float upwardsModifier = 1.0f;
 	
+	private bool gibbed;
+	
 	/// <summary>
 	/// An empty validTags array means any collider triggers the gib; each contact schedules another
 	/// Gib call.
@@ -52,6 +54,9 @@ public class GibOnCollide : MonoBehaviour
     }
 	
 	void Gib(){
+		// Calls due in the same frame gib once, since the destroy waits for the frame's end.
+		if(gibbed) return;
+		gibbed = true;
 		// Instantiate the physics giblets
 		for(int i = 0; i < amount; i++){
 			foreach(GameObject g in physicsGiblets){

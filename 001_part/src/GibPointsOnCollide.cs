@@ -17,6 +17,8 @@ public class GibPointsOnCollide : MonoBehaviour
 	
 	public string loadSpecificLevelOnGib = string.Empty;
 	
+	private bool gibbed;
+	
 	/// <summary>
 	/// Unlike GibOnCollide, an empty validTags array means nothing ever triggers the gib.
 	/// </summary>
@@ -42,6 +44,9 @@ public class GibPointsOnCollide : MonoBehaviour
     }
 	
 	void Gib(){
+		// Several contacts in one step gib once, since the destroy waits for the frame's end.
+		if(gibbed) return;
+		gibbed = true;
 		// Instantiate the physics giblets
 		for(int i = 0; i < amount; i++){
 			foreach(GameObject g in physicsGiblets){

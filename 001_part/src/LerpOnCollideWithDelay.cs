@@ -50,9 +50,7 @@ public class LerpOnCollideWithDelay : MonoBehaviour {
 	}
 
 	void Update () {
-		// Space is held-key, so while armed a new Transition coroutine starts every frame it is
-		// down.
-		if( Input.GetKey(KeyCode.Space) || Input.GetButtonDown("Fire1") || Cardboard.SDK.CardboardTriggered || Input.anyKeyDown)
+		if( Input.GetKeyDown(KeyCode.Space) || Input.GetButtonDown("Fire1") || Cardboard.SDK.CardboardTriggered || Input.anyKeyDown)
 		{
 			if(isReady){
 				Debug.Log("click");

@@ -29,9 +29,8 @@ public class LevelManager : MonoBehaviour {
 		int levelIndex = 0;
 		Time.timeScale = 1.0f;
 		foreach(string name in instance.levelNames){
-			if(name == Application.loadedLevelName){
-				// Loading the last listed level indexes past the end and throws; a level missing
-				// from the list loads nothing.
+			// The last listed level, or a level missing from the list, loads nothing.
+			if(name == Application.loadedLevelName && levelIndex + 1 < instance.levelNames.Length){
 				Application.LoadLevel(instance.levelNames[levelIndex+1]);
 			}
 			levelIndex++;

@@ -76,13 +76,13 @@ public class LoadLevelOnCollideWithDelay : MonoBehaviour {
 
 	public void Update() {
 		if(readyToLoad){
-			// Space is held-key, so loading can be queued again on every frame it is down.
-			if( Input.GetKey(KeyCode.Space) || Input.GetButtonDown("Fire1") || Cardboard.SDK.CardboardTriggered || Input.GetMouseButtonDown(0)){
+			if( Input.GetKeyDown(KeyCode.Space) || Input.GetButtonDown("Fire1") || Cardboard.SDK.CardboardTriggered || Input.GetMouseButtonDown(0)){
 				if(loadNextLevel){
 					Instantiate(clickedEffect, transform.position, transform.rotation);
-					// Unlike the optional check in the trigger handlers, here delayIndicator and
-					// clickedEffect must be assigned.
-					delayIndicator.SetActiveRecursively(true);
+					// Unlike delayIndicator, clickedEffect must be assigned.
+					if (delayIndicator != null) {
+						delayIndicator.SetActiveRecursively(true);
+					}
 					Instantiate(Resources.Load("PFX_FadeOut"));
 					// The half-second wait lets the click effect and fade play before the scene
 					// changes.
@@ -91,7 +91,9 @@ public class LoadLevelOnCollideWithDelay : MonoBehaviour {
 				}
 				else{
 					Instantiate(clickedEffect, transform.position, transform.rotation);
-					delayIndicator.SetActiveRecursively(true);
+					if (delayIndicator != null) {
+						delayIndicator.SetActiveRecursively(true);
+					}
 					Invoke("LoadLevel", 0.5f);
 					TimeManager.ResetTime();
 				}

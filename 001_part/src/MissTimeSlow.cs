@@ -39,12 +39,11 @@ public class MissTimeSlow : MonoBehaviour {
 				bool bouncelessCheck = true;
 				if (timeSlowBounceCheck)
 				{
-					// Follows reflections off borders until a sweep reaches the PlayerPlane; with
-					// no hit, hit.collider is null and this throws.
+					// Follows reflections off borders until a sweep reaches the PlayerPlane or
+					// hits nothing.
 					while(bouncelessCheck)
 					{
-						Physics.SphereCast(sphereCastPosition, transform.localScale.y / 2 * timeSlowSphereCastScale, sphereCastDirection, out hit, Mathf.Infinity, BorderAndPlayerMask);
-						if (hit.collider.tag == "PlayerPlane")
+						if (!Physics.SphereCast(sphereCastPosition, transform.localScale.y / 2 * timeSlowSphereCastScale, sphereCastDirection, out hit, Mathf.Infinity, BorderAndPlayerMask) || hit.collider.tag == "PlayerPlane")
 						{
 							bouncelessCheck = false;
 						}
@@ -63,8 +62,7 @@ public class MissTimeSlow : MonoBehaviour {
 					{
 						// A final thin ray confirms the path reaches the player plane, not just
 						// the sphere's edge.
-						Physics.Raycast(sphereCastPosition, sphereCastDirection, out hit, Mathf.Infinity, PlayerMask);
-						if (hit.collider.tag == "PlayerPlane")
+						if (Physics.Raycast(sphereCastPosition, sphereCastDirection, out hit, Mathf.Infinity, PlayerMask) && hit.collider.tag == "PlayerPlane")
 						{
 							// slowDownTime stays as it was if any confirmation fails while in
 							// range.

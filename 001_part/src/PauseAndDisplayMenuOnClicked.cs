@@ -54,8 +54,7 @@ public class PauseAndDisplayMenuOnClicked : MonoBehaviour
 			}
 			else
 			{
-				Time.timeScale = 1;
-				Time.fixedDeltaTime = originalFixedTimeScale;
+				Unpause();
 			}
 		}
 		if(Input.GetMouseButtonUp(0) || Cardboard.SDK.CardboardTriggered)
@@ -109,7 +108,7 @@ public class PauseAndDisplayMenuOnClicked : MonoBehaviour
 		}
 	}
 
-	void OnDestroyed()
+	void OnDestroy()
 	{
 		Time.timeScale = 1;
 		Time.fixedDeltaTime = originalFixedTimeScale;

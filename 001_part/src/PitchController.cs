@@ -35,8 +35,9 @@ public class PitchController : AudioController
 			// The offset is applied before stepping, so the first play uses the base pitch.
 			audioSource.pitch = m_basePitch + m_linearPitch;
 			m_linearPitch += m_linearAmount;
-			// Wraps the offset: amount 0.25, steps 4 gives 0, 0.25, 0.5, 0.75, then 0 again.
-			m_linearPitch %= m_maxLinearPitch;
+			// Wraps the offset: amount 0.25, steps 4 gives 0, 0.25, 0.5, 0.75, then 0 again; with no
+			// steps it never wraps.
+			if(m_maxLinearPitch != 0) m_linearPitch %= m_maxLinearPitch;
 			break;
 		}
 	}

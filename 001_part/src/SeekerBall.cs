@@ -57,6 +57,7 @@ public class SeekerBall : MonoBehaviour
 		newBall = Instantiate(originalBall, transform.position, transform.rotation) as GameObject;
 		newBall.SetActiveRecursively(true);
 		newBall.rigidbody.velocity = rigidbody.velocity;
+		Destroy(originalBall);
 		Destroy(gameObject);
 	}
 

@@ -45,9 +45,8 @@ public class VolumeController : AudioController {
                 // volume.
                 audioSource.volume = this.m_baseVolume + this.m_linearVolume;
                 this.m_linearVolume += this.m_linearAmount;
-                // Amount and steps must both be nonzero; a zero product makes the float remainder
-                // NaN.
-                this.m_linearVolume = this.m_linearVolume % this.m_maxLinearVolume;
+                // A zero product would make the float remainder NaN, so then it never wraps.
+                if (this.m_maxLinearVolume != 0) this.m_linearVolume = this.m_linearVolume % this.m_maxLinearVolume;
                 break;
         }
     } 

@@ -101,7 +101,7 @@ public class XMLParser : MonoBehaviour
     XmlElement bpm = globalSongData[BEATS_PER_MINUTE_ATTRIBUTE];
     if (bpm != null)
     {
-      _beatsPerMinute = float.Parse(bpm.InnerText);
+      _beatsPerMinute = float.Parse(bpm.InnerText, System.Globalization.CultureInfo.InvariantCulture);
       Debug.Log(string.Format("BPM: {0}", _beatsPerMinute));
     }
 
@@ -109,7 +109,7 @@ public class XMLParser : MonoBehaviour
     XmlElement signatureDenominator = globalSongData[SIGNATURE_DENOMINATOR_ATTRIBUTE];
     if (signatureDenominator != null)
     {
-      _signatureDenominator = float.Parse(signatureDenominator.InnerText);
+      _signatureDenominator = float.Parse(signatureDenominator.InnerText, System.Globalization.CultureInfo.InvariantCulture);
       Debug.Log(string.Format("Signature Denominator: {0}", _signatureDenominator));
     }
 
