@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -20,13 +19,11 @@ public class Trigger_Field : MonoBehaviour
     public virtual void Update() {}
     public virtual void OnCollisionEnter(Collision collision)
     {
-        string[] tags = this.objectTags;
-        for (int index = 0, tagsLength = (((System.Array) (tags))).Length; (index < tagsLength); ++index)
+        foreach (string tag in this.objectTags)
         {
-            string tag = tags[index];
             // Only one spawned copy may exist at a time, found by its "(Clone)" name; once it is
             // destroyed or renamed, another hit spawns again.
-            if (((collision.gameObject.tag == tag) && (GameObject.Find(RuntimeServices.op_Addition(spawnObject.name, "(Clone)")) == null)))
+            if (collision.gameObject.tag == tag && GameObject.Find(spawnObject.name + "(Clone)") == null)
             {
                 this.triggerObject.renderer.material.SetColor("_TintColor", this.triggerOnColor);
                 this.triggerObjectLED.renderer.particleSystem.startColor = this.triggerOnColor;

@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -46,12 +45,9 @@ public class burst : MonoBehaviour
         this.indicator = GameObject.Find(this.indicatorName);
         // The indicator's height is set to the starting hitpoints, and the scale captured below
         // already includes it.
-        float num = this.hitpoints;
-        Vector3 vector = this.indicator.transform.localScale;
-        float y;
-        vector.y = y = num;
-        Vector3 vector2;
-        this.indicator.transform.localScale = vector2 = vector;
+        Vector3 scale = this.indicator.transform.localScale;
+        scale.y = this.hitpoints;
+        this.indicator.transform.localScale = scale;
         // Stored so the slow-motion step can scale physics steps and the result screen can restore
         // them.
         this.originalDeltaTime = Time.fixedDeltaTime;
@@ -60,7 +56,7 @@ public class burst : MonoBehaviour
         // Scroll rate grows with fill: with the defaults, 50 of 100 hitpoints gives Lerp(1, 10,
         // 0.5) = 5.5.
         this.indicator.SendMessage("SetScrollRateY", Mathf.Lerp(this.minScrollRate, this.maxScrollRate, this.hitpoints / this.hpToBurst));
-        this.almostBurstParticle = ((ParticleSystem) (this.GetComponent(typeof(ParticleSystem))));
+        this.almostBurstParticle = this.GetComponent<ParticleSystem>();
     }
     public virtual void Update() {}
     public static void  StopTimeScale()
@@ -87,21 +83,15 @@ public class burst : MonoBehaviour
         // never shrinks below its starting size.
         if (this.hitpoints / this.hpToBurst > this.originalScale.x)
         {
-            float num = this.hitpoints / this.hpToBurst;
-            Vector3 vector = this.indicator.transform.localScale;
-            float x;
-            vector.x = x = num;
-            Vector3 vector2;
-            this.indicator.transform.localScale = vector2 = vector;
+            Vector3 scale = this.indicator.transform.localScale;
+            scale.x = this.hitpoints / this.hpToBurst;
+            this.indicator.transform.localScale = scale;
         }
         else
         {
-            float num2 = this.originalScale.x;
-            Vector3 vector3 = this.indicator.transform.localScale;
-            float x2;
-            vector3.x = x2 = num2;
-            Vector3 vector4;
-            this.indicator.transform.localScale = vector4 = vector3;
+            Vector3 scale = this.indicator.transform.localScale;
+            scale.x = this.originalScale.x;
+            this.indicator.transform.localScale = scale;
         }
     }
     public virtual void OnCollisionEnter(Collision collision)
@@ -147,22 +137,15 @@ public class burst : MonoBehaviour
             this.lastTimerUpdate = Time.realtimeSinceStartup;
             yield return null;
         }
-        GameObject[] balls = null;
-        balls = GameObject.FindGameObjectsWithTag("Ball");
-        int index = 0;
-        GameObject[] arr = balls;
-        for (int len = (((System.Array) (arr))).Length; (index < len); ++index)
+        GameObject[] balls = GameObject.FindGameObjectsWithTag("Ball");
+        foreach (GameObject ball in balls)
         {
-            GameObject b = arr[index];
-            UnityEngine.Object.Destroy(b);
+            UnityEngine.Object.Destroy(ball);
         }
         balls = GameObject.FindGameObjectsWithTag("MetalBall");
-        int index2 = 0;
-        GameObject[] arr2 = balls;
-        for (int len2 = (((System.Array) (arr2))).Length; (index2 < len2); ++index2)
+        foreach (GameObject ball in balls)
         {
-            GameObject b2 = arr2[index2];
-            UnityEngine.Object.Destroy(b2);
+            UnityEngine.Object.Destroy(ball);
         }
         this.burstGUI.SetActiveRecursively(true);
         // The original step is passed on so the result screen can restore normal time.
