@@ -46,22 +46,22 @@ public class AudioControllerTest : MonoBehaviour
 		// The setter runs on every OnGUI pass, even when the slider has not moved, so each pass
 		// updates all controllers and writes PlayerPrefs.
 		AudioManager.instance.MASTER_VOLUME = GUILayout.HorizontalSlider(
-			(float)AudioManager.instance.MASTER_VOLUME, 0.00f, 1.0f, GUILayout.ExpandWidth(true));
+			AudioManager.instance.MASTER_VOLUME, 0.00f, 1.0f, GUILayout.ExpandWidth(true));
 		// Subtracting the remainder rounds down to hundredths before scaling: 0.537 shows 53%.
-		GUILayout.Label(new GUIContent((int)(((float)AudioManager.instance.MASTER_VOLUME - ((float)AudioManager.instance.MASTER_VOLUME % 0.01f)) * 100.0) + "%"), GUILayout.Width(50));
+		GUILayout.Label(new GUIContent((int)((AudioManager.instance.MASTER_VOLUME - (AudioManager.instance.MASTER_VOLUME % 0.01f)) * 100.0) + "%"), GUILayout.Width(50));
 		GUILayout.EndHorizontal();
 		
 		// music and sfx volume sliders
 		GUILayout.BeginHorizontal();
 		GUILayout.Label(new GUIContent("Music Volume: "), GUILayout.Width(125));
 		AudioManager.instance.MUSIC_VOLUME = GUILayout.HorizontalSlider(
-			(float)AudioManager.instance.MUSIC_VOLUME, 0.00f, 1.0f, GUILayout.ExpandWidth(true));
-		GUILayout.Label(new GUIContent((int)(((float)AudioManager.instance.MUSIC_VOLUME - ((float)AudioManager.instance.MUSIC_VOLUME % 0.01f)) * 100.0) + "%"), GUILayout.Width(50));
+			AudioManager.instance.MUSIC_VOLUME, 0.00f, 1.0f, GUILayout.ExpandWidth(true));
+		GUILayout.Label(new GUIContent((int)((AudioManager.instance.MUSIC_VOLUME - (AudioManager.instance.MUSIC_VOLUME % 0.01f)) * 100.0) + "%"), GUILayout.Width(50));
 		
 		GUILayout.Label(new GUIContent("SFX Volume: "), GUILayout.Width(125));
 		AudioManager.instance.SFX_VOLUME = GUILayout.HorizontalSlider(
-			(float)AudioManager.instance.SFX_VOLUME, 0.00f, 1.0f, GUILayout.ExpandWidth(true));
-		GUILayout.Label(new GUIContent((int)(((float)AudioManager.instance.SFX_VOLUME - ((float)AudioManager.instance.SFX_VOLUME % 0.01f)) * 100.0) + "%"), GUILayout.Width(50));
+			AudioManager.instance.SFX_VOLUME, 0.00f, 1.0f, GUILayout.ExpandWidth(true));
+		GUILayout.Label(new GUIContent((int)((AudioManager.instance.SFX_VOLUME - (AudioManager.instance.SFX_VOLUME % 0.01f)) * 100.0) + "%"), GUILayout.Width(50));
 		GUILayout.EndHorizontal();
 		GUILayout.EndVertical();
 		

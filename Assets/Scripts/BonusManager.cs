@@ -77,14 +77,14 @@ public class BonusManager : MonoBehaviour {
 		    foreach(GameObject o in objects)
 		    {
 				// D8 pads to eight digits; example: 1500 shows as 00001500.
-				o.GetComponent<TextMesh>().text = "" + displayedTimeBonus.ToString("D8");
+				o.GetComponent<TextMesh>().text = displayedTimeBonus.ToString("D8");
 		    }
 		
 			objects = GameObject.FindGameObjectsWithTag(livesBonusTag);
 			
 		    foreach(GameObject o in objects)
 		    {
-				o.GetComponent<TextMesh>().text = "" + displayedLivesBonus.ToString("D8");
+				o.GetComponent<TextMesh>().text = displayedLivesBonus.ToString("D8");
 		    }
 			
 			objects = GameObject.FindGameObjectsWithTag(timeDisplay);

@@ -16,7 +16,7 @@ public class FramerateCounter : MonoBehaviour {
 	
 	void OnGUI () {
 		if(fpsEnabled) {
-			GUILayout.Label(string.Empty + fps.ToString("f2"));
+			GUILayout.Label(fps.ToString("f2"));
 		}
 	}
 	

@@ -19,7 +19,7 @@ public class LevelComplete : MonoBehaviour
 	void CheckLevelComplete ()
 	{
 		// The flag makes the end-of-level work run once even though polling continues.
-		if (!(bool)GameObject.FindGameObjectWithTag("Block") && !levelComplete){
+		if (!GameObject.FindGameObjectWithTag("Block") && !levelComplete){
 			Destroy(pauseScreen);
 			BonusManager.DisplayBonus();
 			TimeManager.PauseTimer();

@@ -19,7 +19,7 @@ public class Moai_Spawn : MonoBehaviour {
 	void SpawnMoaiMetalBall ()
 	{
 		// With MoaiMetalBall set, skips the spawn while a MOAI_MetalBall object exists.
-		if (!MoaiMetalBall || !(bool)GameObject.FindGameObjectWithTag("MOAI_MetalBall")) {
+		if (!MoaiMetalBall || !GameObject.FindGameObjectWithTag("MOAI_MetalBall")) {
 			if (useSpawnerPosition) {
 				foreach (GameObject spawnObject in spawnObjects){
 					Instantiate (spawnObject, transform.position, transform.rotation);

@@ -18,7 +18,7 @@ public class Moai_SpawnNoAnim : MonoBehaviour {
 	void SpawnMoaiMetalBall ()
 	{
 		// With the flag set, at most one wave while a MOAI_MetalBall object exists.
-		if (!MoaiMetalBall || !(bool)GameObject.FindGameObjectWithTag("MOAI_MetalBall")) {
+		if (!MoaiMetalBall || !GameObject.FindGameObjectWithTag("MOAI_MetalBall")) {
 			if (useSpawnerPosition) {
 				foreach (GameObject spawnObject in spawnObjects){
 					// Without spawner position, prefabs keep their own saved transforms.
