@@ -24,9 +24,6 @@ public class ApplyForceTowardTaggedObject : MonoBehaviour {
 
       // Add it to the cube
       rigidbody.AddForce(thrust*force,forceMode);
-
-      // Get the Vector of it's velocity to see
-      Vector3 v = rigidbody.velocity;
      }
      
      /// <summary>

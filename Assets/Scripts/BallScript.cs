@@ -115,7 +115,6 @@ public class BallScript : MonoBehaviour {
 					Invoke("GameOver",1);
 					gameOver=true;
                     	Death	= Instantiate(Resources.Load("Death")) as GameObject;
-                        float x=Time.realtimeSinceStartup-lastTimerUpdate;
 						// With t above 1 Mathf.Lerp clamps, so this sets timeScale straight to
 						// 0.25.
 						Time.timeScale = Mathf.Lerp(Time.timeScale, 0.25f, 5f);

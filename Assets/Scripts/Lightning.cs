@@ -102,9 +102,7 @@ public class Lightning : MonoBehaviour
         {
             // Scales the end along the same direction: start (0,0,0), end (10,0,0), multiplier 0.5
             // gives (5,0,0).
-            var tmp = (End - Start);
-            tmp *= LengthMulti;
-            End = Start + tmp;
+            End = Start + (End - Start) * LengthMulti;
         }
 
         Line.Add(End);

@@ -12,7 +12,7 @@ public class OVR_TapAction : MonoBehaviour
 		// Spawns a new TapSpawn copy on every frame that the velocity stays above the threshold.
 		if(velocity > timeSlowBumpVelocity)
 		{
-			GameObject spawn = (GameObject)Instantiate(TapSpawn);
+			Instantiate(TapSpawn);
 		}
 	}
 }

@@ -23,7 +23,7 @@ public class RandomSpawner : MonoBehaviour
 			int i = UnityEngine.Random.Range(0, spawnObjects.Length);
 			
 			// Lands within spawnRadius of position plus offset, the same sphere as the gizmo.
-			object newInstance = Instantiate(spawnObjects[i], transform.position + offset + UnityEngine.Random.insideUnitSphere * spawnRadius , spawnObjects[i].transform.rotation);
+			Instantiate(spawnObjects[i], transform.position + offset + UnityEngine.Random.insideUnitSphere * spawnRadius , spawnObjects[i].transform.rotation);
 	
 			// Rescheduled only after a spawn, so an empty list logs once and stops.
 			Invoke("SpawnObject", UnityEngine.Random.Range(minTimeBetweenSpawns, maxTimeBetweenSpawns));
