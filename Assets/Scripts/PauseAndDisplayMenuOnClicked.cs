@@ -13,7 +13,7 @@ public class PauseAndDisplayMenuOnClicked : MonoBehaviour
 	public string[] validTags;
 	private bool startPauseDelay;
 	public string levelToLoad = "Quick_Exit";
-	private float originalFixedTimeScale = 0.02f;
+	private float originalFixedDeltaTime = 0.02f;
 
 	void Start () 
 	{
@@ -74,7 +74,7 @@ public class PauseAndDisplayMenuOnClicked : MonoBehaviour
 		// Scaling fixedDeltaTime by the same factor keeps the number of physics steps per real
 		// second unchanged.
 		Time.timeScale = float.Epsilon;
-		Time.fixedDeltaTime = originalFixedTimeScale * Time.timeScale;
+		Time.fixedDeltaTime = originalFixedDeltaTime * Time.timeScale;
 		
 		menuActive = true;
 	}
@@ -83,7 +83,7 @@ public class PauseAndDisplayMenuOnClicked : MonoBehaviour
 	{
 		pauseMenuObject.SetActiveRecursively(false);
 		Time.timeScale = 1;
-		Time.fixedDeltaTime = 0.02f;
+		Time.fixedDeltaTime = originalFixedDeltaTime;
 		menuActive = false;
 		// Starts after timeScale is back to 1, so the 0.1 s wait is also real time.
 		StartCoroutine(PlayAfterDelay());
@@ -111,6 +111,6 @@ public class PauseAndDisplayMenuOnClicked : MonoBehaviour
 	void OnDestroy()
 	{
 		Time.timeScale = 1;
-		Time.fixedDeltaTime = originalFixedTimeScale;
+		Time.fixedDeltaTime = originalFixedDeltaTime;
 	}
 }
