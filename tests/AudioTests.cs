@@ -167,7 +167,7 @@ public class AudioTests
 		H.Scene(() => { H.Add<DuckMusic>(); H.Add<StartAudioLoop>(); H.Add<MusicInit>(); });
 		Engine.Frame();
 		AudioSource music = MusicManagerSingleton.Instance.audio;
-		Assert.Equal("ProtonOST_PlayListManager(Clone)", MusicInit.OcculusCameraInstance.name);
+		Assert.Equal("ProtonOST_PlayListManager(Clone)", MusicInit.MusicInstance.name);
 		Assert.NotNull(GameObject.Find("ProtonOST(Clone)"));
 		Assert.True(music.loop);
 		Engine.Run(0.5f);
@@ -179,7 +179,7 @@ public class AudioTests
 		Engine.RegisterScene("Quiet", () => { H.Add<FadeMusicOut>(); H.Add<StopAudioLoop>(); H.Add<StopMusicManagerOnClicked>("Stop"); H.Add<MusicInit>("ProtonOST"); });
 		Application.LoadLevel("Quiet");
 		Engine.Run(1.5f);
-		Assert.Equal("ProtonOST", MusicInit.OcculusCameraInstance.name);
+		Assert.Equal("ProtonOST", MusicInit.MusicInstance.name);
 		Assert.False(music.loop);
 		Assert.Equal(0.5f, music.volume, 1);
 		Engine.Run(1.6f);

@@ -27,7 +27,7 @@ public class Lightning : MonoBehaviour
     public float m_LightningWidth = 0.1f;
 
     private List<List<Vector3>> m_Lines = new List<List<Vector3>>();
-    private List<GameObject> m_LineRenderes = new List<GameObject>();
+    private List<GameObject> m_LineRenderers = new List<GameObject>();
 
     [ContextMenu("CreateLightning")]
     public void CreateLightning()
@@ -65,7 +65,7 @@ public class Lightning : MonoBehaviour
             }
         }
 
-        CreateLineRenderes();
+        CreateLineRenderers();
     }
 
     public void CreateLightning(Vector3 Start, Vector3 End)
@@ -186,7 +186,7 @@ public class Lightning : MonoBehaviour
 
     #region "Create"
 
-    private void CreateLineRenderes()
+    private void CreateLineRenderers()
     {
         // In edit mode the context menu computes points but creates no objects.
         if (Application.isPlaying)
@@ -222,20 +222,20 @@ public class Lightning : MonoBehaviour
 
         
 
-        m_LineRenderes.Add(Go);
+        m_LineRenderers.Add(Go);
     }
     #endregion
 
 
     public void DelLightning()
     {
-        for (int i = 0; i < m_LineRenderes.Count; i++)
+        for (int i = 0; i < m_LineRenderers.Count; i++)
         {
             // Destroy is deferred to the end of the frame, so old children still exist until then.
-            Destroy(m_LineRenderes[i].gameObject);
+            Destroy(m_LineRenderers[i].gameObject);
         }
 
-        m_LineRenderes.Clear();
+        m_LineRenderers.Clear();
     }
 
 

@@ -5,11 +5,11 @@ using UnityEngine;
 /// </summary>
 public class MusicInit : MonoBehaviour
 {
-    public static GameObject OcculusCameraInstance
+    public static GameObject MusicInstance
     {
         get
         {
-            if (mOcculusCameraInstance == null)
+            if (mMusicInstance == null)
             {
                 // Try to find an instance in the level. Could be added manually.
 				GameObject foundInstance = GameObject.Find("ProtonOST");
@@ -17,30 +17,30 @@ public class MusicInit : MonoBehaviour
 				// reused.
 				if (foundInstance != null)
 				{
-					mOcculusCameraInstance = foundInstance;
-					return mOcculusCameraInstance;
+					mMusicInstance = foundInstance;
+					return mMusicInstance;
 				} else {
 					// Both prefabs are created, but only the playlist manager is stored.
 					foundInstance = Instantiate(Resources.Load("ProtonOST")) as GameObject;
 					foundInstance = Instantiate(Resources.Load("ProtonOST_PlayListManager")) as GameObject;
-					mOcculusCameraInstance = foundInstance;
-					return mOcculusCameraInstance;
+					mMusicInstance = foundInstance;
+					return mMusicInstance;
 				}
             }
-            return mOcculusCameraInstance;
+            return mMusicInstance;
         }
     }
 
-    private static MusicInit mOVRCameraFollowerInstance;
-	private static GameObject mOcculusCameraInstance;
+    private static MusicInit mInstance;
+	private static GameObject mMusicInstance;
     
     // Initialization
     void Start()
     {
         // Store reference to this instance
-        mOVRCameraFollowerInstance = this;
+        mInstance = this;
 
         // Store reference to the music object
-       	mOcculusCameraInstance = OcculusCameraInstance;
+       	mMusicInstance = MusicInstance;
     }
 }

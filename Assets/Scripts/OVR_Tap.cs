@@ -8,9 +8,9 @@ public class OVR_Tap : MonoBehaviour
 	public GUISkin skin;
 	
     private AudioSource audioSource;
-    private GUIText guiStrenghtText;
+    private GUIText guiStrengthText;
 	
-    private float tapStrenght;
+    private float tapStrength;
 	
     public float maxVolume = 1.0f;
     public float minVolume = 0.1f;
@@ -25,7 +25,7 @@ public class OVR_Tap : MonoBehaviour
     protected void Start()
     {
         audioSource = this.audio;
-        guiStrenghtText = this.guiText;
+        guiStrengthText = this.guiText;
     }
 
 	protected void OnGUI() {
@@ -45,14 +45,14 @@ public class OVR_Tap : MonoBehaviour
 	
     public void Update()
     {
-		tapStrenght = BaseGenericManager<AccelerationUtility>.Instance.GetVelocity ();
+		tapStrength = BaseGenericManager<AccelerationUtility>.Instance.GetVelocity ();
         // Only readings above 100 spawn a copy, so with the default maxSize of 10 the clamp below
         // always gives 10.
-        if (tapStrenght > 100.0f)
+        if (tapStrength > 100.0f)
         {
-            GameObject churro = (GameObject) Instantiate(tap.gameObject);
-			float size = Mathf.Clamp(tapStrenght, minSize, maxSize);
-			churro.transform.localScale = new Vector3(size, size, size);
+            GameObject tapCopy = (GameObject) Instantiate(tap.gameObject);
+			float size = Mathf.Clamp(tapStrength, minSize, maxSize);
+			tapCopy.transform.localScale = new Vector3(size, size, size);
         }
     }
 	
